@@ -1,8 +1,41 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace ColorVeil
 {
+    public static class Utils
+    {
+        private static readonly Random random = new Random();
+
+        public static Rectangle BoundsFromDisplayId(int displayId)
+        {
+            // 0 is the primary display, 1 all displays, and 2 onward the screens in
+            // Screen.AllScreens order. A saved id whose display is gone gives the primary display.
+            if (displayId == 1)
+            {
+                return SystemInformation.VirtualScreen;
+            }
+            if (displayId >= 2 && displayId - 2 < Screen.AllScreens.Length)
+            {
+                return Screen.AllScreens[displayId - 2].Bounds;
+            }
+            return Screen.PrimaryScreen.Bounds;
+        }
+
+        public static Color GetRandomColor()
+        {
+            // Fully opaque, as the colour box accepts no other.
+            return Color.FromArgb(random.Next(256), random.Next(256), random.Next(256));
+        }
+
+        public static void OpenUrl(string url)
+        {
+            Process.Start(url);
+        }
+    }
+
     public static class AutoRun
     {
         private const string RunRegistryLocation = @"Software\Microsoft\Windows\CurrentVersion\Run";
