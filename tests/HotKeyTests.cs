@@ -76,6 +76,27 @@ namespace ColorVeil.Tests
         }
 
         [Fact]
+        public void BackspaceAndApplyReleaseTheKeyAndSaveNone()
+        {
+            var ctrlAltV = Keys.Control | Keys.Alt | Keys.V;
+            Settings.Default.VeilTurnOnOffHotKey = ctrlAltV;
+            Start();
+            var settings = OpenSettingsWindow();
+            Get<TabControl>(settings, "settingsTabControl").SelectedIndex = 1;
+            var box = Get<HotKeyTextBox>(settings, "hotKeyTextBox");
+            Assert.Equal("Ctrl+Alt+V", box.Text);
+
+            box.Focus();
+            PressKeys("BackSpace");
+            Assert.True(Within(2000, () => box.Text == "None"));
+            Get<Button>(settings, "hotKeyApplyButton").PerformClick();
+
+            Assert.Equal(Keys.None, Settings.Default.VeilTurnOnOffHotKey);
+            Assert.True(SystemWideHotKey.RegisterHotKey(new IntPtr(1), ctrlAltV, 7));
+            Assert.True(SystemWideHotKey.UnregisterHotKey(new IntPtr(1), 7));
+        }
+
+        [Fact]
         public void HotKeyHeldByAnotherClientFailsAndLeavesNoKeySaved()
         {
             var other = XOpenDisplay(null);
