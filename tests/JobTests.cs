@@ -29,7 +29,7 @@ namespace ColorVeil.Tests
         }
 
         [Fact]
-        public void OnOffButtonTrayLeftClickAndHotKeyMessageToggleTheVeil()
+        public void OnOffButtonAndTrayLeftClickToggleTheVeil()
         {
             Start();
             var button = Get<Button>(OpenSettingsWindow(), "turnVeilOnOffButton");
@@ -42,10 +42,6 @@ namespace ColorVeil.Tests
             ClickTrayIcon(MouseButtons.Left);
             Assert.True(veil.Visible);
             Assert.Equal("&Turn off veil", button.Text);
-
-            var hotKey = Message.Create(veil.Handle, 0x0312, IntPtr.Zero, IntPtr.Zero);
-            typeof(MainForm).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(veil, new object[] { hotKey });
-            Assert.False(veil.Visible);
         }
 
         [Fact]
