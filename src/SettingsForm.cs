@@ -77,7 +77,7 @@ namespace ColorVeil
       this.colorTextBox.AutoCompleteCustomSource.AddRange(Enum.GetNames(typeof (KnownColor)));
       // Settings hold opacity as a fraction and the track bar as a percent, e.g. 0.7 becomes 70;
       // the bar's range is 1 to 99.
-      this.opacityTrackBar.Value = (int) (Properties.Settings.Default.VeilOpacity * 100.0);
+      this.opacityTrackBar.Value = (int) Math.Round(Properties.Settings.Default.VeilOpacity * 100.0);
       this.UpdateOpacityText();
       this.hotKeyTextBox.HotKey = Properties.Settings.Default.VeilTurnOnOffHotKey;
       // Setting HotKey above may raise TextChanged and enable Apply, so it is disabled again until

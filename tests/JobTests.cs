@@ -212,18 +212,21 @@ namespace ColorVeil.Tests
         {
             Start();
             var slider = Get<TrackBar>(OpenSettingsWindow(), "opacityTrackBar");
-            slider.Value = 20;
+            slider.Value = 29;
             Raise(slider, "OnScroll");
             Quit();
             Start();
-            Assert.Equal(0.2, veil.Opacity, 2);
+            Assert.Equal(0.29, veil.Opacity, 2);
             Assert.Equal(Color.Black, veil.BackColor);
 
-            Get<TextBox>(OpenSettingsWindow(), "colorTextBox").Text = "Crimson";
+            var next = OpenSettingsWindow();
+            Assert.Equal(29, Get<TrackBar>(next, "opacityTrackBar").Value);
+            Assert.Equal("&Opacity: 29%", Get<Label>(next, "opacityLabel").Text);
+            Get<TextBox>(next, "colorTextBox").Text = "Crimson";
             Quit();
             Start();
             Assert.Equal(Color.Crimson, veil.BackColor);
-            Assert.Equal(0.2, veil.Opacity, 2);
+            Assert.Equal(0.29, veil.Opacity, 2);
         }
 
         [Fact]
