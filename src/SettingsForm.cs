@@ -87,7 +87,7 @@ namespace ColorVeil
       this.turnVeilOnStartupCheckBox.Checked = Properties.Settings.Default.VeilTurnOnStartup;
       // The label's designer text is a format string with version and year slots; it is filled
       // only once, as Load runs one time per form.
-      this.aboutLabel.Text = string.Format((IFormatProvider) CultureInfo.CurrentCulture, this.aboutLabel.Text, (object) Application.ProductVersion, (object) DateTime.Now.Year);
+      this.aboutLabel.Text = string.Format(CultureInfo.CurrentCulture, this.aboutLabel.Text, Application.ProductVersion, DateTime.Now.Year);
       // Square boxes: height follows the width the layout gave.
       this.colorSamplePictureBox.Height = this.colorSamplePictureBox.Width;
       this.appIconPictureBox.Height = this.appIconPictureBox.Width;
@@ -114,10 +114,10 @@ namespace ColorVeil
       if (Screen.AllScreens.Length > 1)
       {
         this.displaysComboBox.Items.Clear();
-        this.displaysComboBox.Items.Add((object) "Primary display");
-        this.displaysComboBox.Items.Add((object) "All displays");
+        this.displaysComboBox.Items.Add("Primary display");
+        this.displaysComboBox.Items.Add("All displays");
         foreach (Screen allScreen in Screen.AllScreens)
-          this.displaysComboBox.Items.Add((object) allScreen.DeviceName);
+          this.displaysComboBox.Items.Add(allScreen.DeviceName);
         // The saved index is applied only while it exists in the rebuilt list: 0 is the primary
         // display, 1 is all displays, and 2 onward are screens in Screen.AllScreens order. A saved
         // index past the end leaves nothing selected.
@@ -161,7 +161,7 @@ namespace ColorVeil
         Color color = ColorTranslator.FromHtml(this.colorTextBox.Text);
         // Only fully opaque, non-empty colours are accepted; any parse failure or rejection lands
         // in the catch, which turns the text red and keeps the last good colour in settings.
-        if (color.IsEmpty || color == Color.Transparent || (int) color.A != (int) byte.MaxValue)
+        if (color.IsEmpty || color == Color.Transparent || color.A != byte.MaxValue)
           throw new Exception();
         Properties.Settings.Default.VeilColor = color;
         this.colorSamplePictureBox.BackColor = Properties.Settings.Default.VeilColor;
@@ -190,13 +190,13 @@ namespace ColorVeil
 
     private void UpdateOpacityText()
     {
-      this.opacityLabel.Text = string.Format((IFormatProvider) CultureInfo.CurrentCulture, Properties.Resources.OpacityLabelText, (object) this.opacityTrackBar.Value);
+      this.opacityLabel.Text = string.Format(CultureInfo.CurrentCulture, Properties.Resources.OpacityLabelText, this.opacityTrackBar.Value);
     }
 
     private void OpacityTrackBar_Scroll(object sender, EventArgs e)
     {
       // Converts the percent back to a fraction, e.g. 70 becomes 0.7.
-      Properties.Settings.Default.VeilOpacity = (double) this.opacityTrackBar.Value / 100.0;
+      Properties.Settings.Default.VeilOpacity = this.opacityTrackBar.Value / 100.0;
       this.UpdateOpacityText();
     }
 
@@ -375,18 +375,18 @@ namespace ColorVeil
       this.opacityLabel.Text = "&Opacity: 70%";
       this.colorDialog.AnyColor = true;
       this.colorDialog.FullOpen = true;
-      this.settingsTabControl.Controls.Add((Control) this.appearanceTabPage);
-      this.settingsTabControl.Controls.Add((Control) this.generalTabPage);
-      this.settingsTabControl.Controls.Add((Control) this.multiDisplayPage);
-      this.settingsTabControl.Controls.Add((Control) this.aboutTabPage);
+      this.settingsTabControl.Controls.Add(this.appearanceTabPage);
+      this.settingsTabControl.Controls.Add(this.generalTabPage);
+      this.settingsTabControl.Controls.Add(this.multiDisplayPage);
+      this.settingsTabControl.Controls.Add(this.aboutTabPage);
       this.settingsTabControl.Dock = DockStyle.Fill;
       this.settingsTabControl.Location = new Point(15, 15);
       this.settingsTabControl.Name = "settingsTabControl";
       this.settingsTabControl.SelectedIndex = 0;
       this.settingsTabControl.Size = new Size(389, 254);
       this.settingsTabControl.TabIndex = 0;
-      this.appearanceTabPage.Controls.Add((Control) this.colorSamplePictureBox);
-      this.appearanceTabPage.Controls.Add((Control) this.appearanceFlowLayoutPanel);
+      this.appearanceTabPage.Controls.Add(this.colorSamplePictureBox);
+      this.appearanceTabPage.Controls.Add(this.appearanceFlowLayoutPanel);
       this.appearanceTabPage.Location = new Point(4, 22);
       this.appearanceTabPage.Name = "appearanceTabPage";
       this.appearanceTabPage.Padding = new Padding(15, 30, 15, 15);
@@ -402,11 +402,11 @@ namespace ColorVeil
       this.colorSamplePictureBox.Size = new Size(100, 100);
       this.colorSamplePictureBox.TabIndex = 2;
       this.colorSamplePictureBox.TabStop = false;
-      this.appearanceFlowLayoutPanel.Controls.Add((Control) this.colorLabel);
-      this.appearanceFlowLayoutPanel.Controls.Add((Control) this.colorTextBox);
-      this.appearanceFlowLayoutPanel.Controls.Add((Control) this.colorButtonsFlowLayoutPanel);
-      this.appearanceFlowLayoutPanel.Controls.Add((Control) this.opacityLabel);
-      this.appearanceFlowLayoutPanel.Controls.Add((Control) this.opacityTrackBar);
+      this.appearanceFlowLayoutPanel.Controls.Add(this.colorLabel);
+      this.appearanceFlowLayoutPanel.Controls.Add(this.colorTextBox);
+      this.appearanceFlowLayoutPanel.Controls.Add(this.colorButtonsFlowLayoutPanel);
+      this.appearanceFlowLayoutPanel.Controls.Add(this.opacityLabel);
+      this.appearanceFlowLayoutPanel.Controls.Add(this.opacityTrackBar);
       this.appearanceFlowLayoutPanel.Dock = DockStyle.Fill;
       this.appearanceFlowLayoutPanel.FlowDirection = FlowDirection.TopDown;
       this.appearanceFlowLayoutPanel.Location = new Point(15, 30);
@@ -430,15 +430,15 @@ namespace ColorVeil
       this.colorTextBox.TabIndex = 1;
       this.colorTextBox.TextChanged += new EventHandler(this.ColorTextBox_TextChanged);
       this.colorButtonsFlowLayoutPanel.AutoSize = true;
-      this.colorButtonsFlowLayoutPanel.Controls.Add((Control) this.pickColorButton);
-      this.colorButtonsFlowLayoutPanel.Controls.Add((Control) this.randomColorButton);
+      this.colorButtonsFlowLayoutPanel.Controls.Add(this.pickColorButton);
+      this.colorButtonsFlowLayoutPanel.Controls.Add(this.randomColorButton);
       this.colorButtonsFlowLayoutPanel.Location = new Point(0, 53);
       this.colorButtonsFlowLayoutPanel.Margin = new Padding(0, 0, 0, 30);
       this.colorButtonsFlowLayoutPanel.Name = "colorButtonsFlowLayoutPanel";
       this.colorButtonsFlowLayoutPanel.Size = new Size(170, 29);
       this.colorButtonsFlowLayoutPanel.TabIndex = 2;
       this.opacityTrackBar.BackColor = SystemColors.Window;
-      this.appearanceFlowLayoutPanel.SetFlowBreak((Control) this.opacityTrackBar, true);
+      this.appearanceFlowLayoutPanel.SetFlowBreak(this.opacityTrackBar, true);
       this.opacityTrackBar.Location = new Point(0, 135);
       this.opacityTrackBar.Margin = new Padding(0);
       this.opacityTrackBar.Maximum = 99;
@@ -449,7 +449,7 @@ namespace ColorVeil
       this.opacityTrackBar.TickStyle = TickStyle.None;
       this.opacityTrackBar.Value = 70;
       this.opacityTrackBar.Scroll += new EventHandler(this.OpacityTrackBar_Scroll);
-      this.generalTabPage.Controls.Add((Control) this.generalTabFlowLayoutPanel);
+      this.generalTabPage.Controls.Add(this.generalTabFlowLayoutPanel);
       this.generalTabPage.Location = new Point(4, 22);
       this.generalTabPage.Name = "generalTabPage";
       this.generalTabPage.Padding = new Padding(15, 30, 15, 15);
@@ -457,13 +457,13 @@ namespace ColorVeil
       this.generalTabPage.TabIndex = 3;
       this.generalTabPage.Text = "General";
       this.generalTabPage.UseVisualStyleBackColor = true;
-      this.generalTabFlowLayoutPanel.Controls.Add((Control) this.hotKeyLabel);
-      this.generalTabFlowLayoutPanel.Controls.Add((Control) this.hotKeyTextBox);
-      this.generalTabFlowLayoutPanel.Controls.Add((Control) this.hotKeyButtonsFlowLayoutPanel);
-      this.generalTabFlowLayoutPanel.Controls.Add((Control) this.showNotificationIconCheckBox);
-      this.generalTabFlowLayoutPanel.Controls.Add((Control) this.turnVeilOnStartupCheckBox);
-      this.generalTabFlowLayoutPanel.Controls.Add((Control) this.showWelcomeScreenCheckBox);
-      this.generalTabFlowLayoutPanel.Controls.Add((Control) this.startOnStartupCheckBox);
+      this.generalTabFlowLayoutPanel.Controls.Add(this.hotKeyLabel);
+      this.generalTabFlowLayoutPanel.Controls.Add(this.hotKeyTextBox);
+      this.generalTabFlowLayoutPanel.Controls.Add(this.hotKeyButtonsFlowLayoutPanel);
+      this.generalTabFlowLayoutPanel.Controls.Add(this.showNotificationIconCheckBox);
+      this.generalTabFlowLayoutPanel.Controls.Add(this.turnVeilOnStartupCheckBox);
+      this.generalTabFlowLayoutPanel.Controls.Add(this.showWelcomeScreenCheckBox);
+      this.generalTabFlowLayoutPanel.Controls.Add(this.startOnStartupCheckBox);
       this.generalTabFlowLayoutPanel.Dock = DockStyle.Fill;
       this.generalTabFlowLayoutPanel.FlowDirection = FlowDirection.TopDown;
       this.generalTabFlowLayoutPanel.Location = new Point(15, 30);
@@ -487,8 +487,8 @@ namespace ColorVeil
       this.hotKeyTextBox.Text = "None";
       this.hotKeyTextBox.TextChanged += new EventHandler(this.HotKeyTextBox_TextChanged);
       this.hotKeyButtonsFlowLayoutPanel.AutoSize = true;
-      this.hotKeyButtonsFlowLayoutPanel.Controls.Add((Control) this.hotKeyApplyButton);
-      this.hotKeyButtonsFlowLayoutPanel.Controls.Add((Control) this.failedHotKeyLabel);
+      this.hotKeyButtonsFlowLayoutPanel.Controls.Add(this.hotKeyApplyButton);
+      this.hotKeyButtonsFlowLayoutPanel.Controls.Add(this.failedHotKeyLabel);
       this.hotKeyButtonsFlowLayoutPanel.Location = new Point(0, 53);
       this.hotKeyButtonsFlowLayoutPanel.Margin = new Padding(0, 0, 0, 20);
       this.hotKeyButtonsFlowLayoutPanel.Name = "hotKeyButtonsFlowLayoutPanel";
@@ -535,7 +535,7 @@ namespace ColorVeil
       this.showWelcomeScreenCheckBox.AutoSize = true;
       this.showWelcomeScreenCheckBox.Checked = Properties.Settings.Default.ShowWelcomeScreen;
       this.showWelcomeScreenCheckBox.CheckState = CheckState.Checked;
-      this.showWelcomeScreenCheckBox.DataBindings.Add(new Binding("Checked", (object) Properties.Settings.Default, "ShowWelcomeScreen", true, DataSourceUpdateMode.OnPropertyChanged));
+      this.showWelcomeScreenCheckBox.DataBindings.Add(new Binding("Checked", Properties.Settings.Default, "ShowWelcomeScreen", true, DataSourceUpdateMode.OnPropertyChanged));
       this.showWelcomeScreenCheckBox.Location = new Point(0, 146);
       this.showWelcomeScreenCheckBox.Margin = new Padding(0, 0, 0, 5);
       this.showWelcomeScreenCheckBox.Name = "showWelcomeScreenCheckBox";
@@ -552,7 +552,7 @@ namespace ColorVeil
       this.startOnStartupCheckBox.Text = "&Start ColorVeil on system startup";
       this.startOnStartupCheckBox.UseVisualStyleBackColor = true;
       this.startOnStartupCheckBox.Click += new EventHandler(this.StartOnStartupCheckBox_Click);
-      this.multiDisplayPage.Controls.Add((Control) this.multiDisplayFlowLayoutPanel);
+      this.multiDisplayPage.Controls.Add(this.multiDisplayFlowLayoutPanel);
       this.multiDisplayPage.Location = new Point(4, 22);
       this.multiDisplayPage.Name = "multiDisplayPage";
       this.multiDisplayPage.Padding = new Padding(15, 30, 15, 15);
@@ -560,9 +560,9 @@ namespace ColorVeil
       this.multiDisplayPage.TabIndex = 4;
       this.multiDisplayPage.Text = "Multi-Display";
       this.multiDisplayPage.UseVisualStyleBackColor = true;
-      this.multiDisplayFlowLayoutPanel.Controls.Add((Control) this.displaysLabel);
-      this.multiDisplayFlowLayoutPanel.Controls.Add((Control) this.displaysComboBox);
-      this.multiDisplayFlowLayoutPanel.Controls.Add((Control) this.builtInMultiMonitorLabel);
+      this.multiDisplayFlowLayoutPanel.Controls.Add(this.displaysLabel);
+      this.multiDisplayFlowLayoutPanel.Controls.Add(this.displaysComboBox);
+      this.multiDisplayFlowLayoutPanel.Controls.Add(this.builtInMultiMonitorLabel);
       this.multiDisplayFlowLayoutPanel.Dock = DockStyle.Fill;
       this.multiDisplayFlowLayoutPanel.FlowDirection = FlowDirection.TopDown;
       this.multiDisplayFlowLayoutPanel.Location = new Point(15, 30);
@@ -592,8 +592,8 @@ namespace ColorVeil
       this.builtInMultiMonitorLabel.Size = new Size(203, 13);
       this.builtInMultiMonitorLabel.TabIndex = 2;
       this.builtInMultiMonitorLabel.Text = "ColorVeil has built-in multi-monitor support.";
-      this.aboutTabPage.Controls.Add((Control) this.appIconPictureBox);
-      this.aboutTabPage.Controls.Add((Control) this.aboutFlowLayoutPanel);
+      this.aboutTabPage.Controls.Add(this.appIconPictureBox);
+      this.aboutTabPage.Controls.Add(this.aboutFlowLayoutPanel);
       this.aboutTabPage.Location = new Point(4, 22);
       this.aboutTabPage.Name = "aboutTabPage";
       this.aboutTabPage.Padding = new Padding(15, 30, 15, 15);
@@ -602,7 +602,7 @@ namespace ColorVeil
       this.aboutTabPage.Text = "About";
       this.aboutTabPage.UseVisualStyleBackColor = true;
       this.appIconPictureBox.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-      this.appIconPictureBox.Image = (Image) Properties.Resources.colorveil_icon_v5b;
+      this.appIconPictureBox.Image = Properties.Resources.colorveil_icon_v5b;
       this.appIconPictureBox.Location = new Point(266, 30);
       this.appIconPictureBox.Margin = new Padding(30, 0, 0, 0);
       this.appIconPictureBox.MaximumSize = new Size(100, 100);
@@ -611,10 +611,10 @@ namespace ColorVeil
       this.appIconPictureBox.SizeMode = PictureBoxSizeMode.Zoom;
       this.appIconPictureBox.TabIndex = 4;
       this.appIconPictureBox.TabStop = false;
-      this.aboutFlowLayoutPanel.Controls.Add((Control) this.aboutLabel);
-      this.aboutFlowLayoutPanel.Controls.Add((Control) this.appPageLinkLabel);
-      this.aboutFlowLayoutPanel.Controls.Add((Control) this.viewHelpButton);
-      this.aboutFlowLayoutPanel.Controls.Add((Control) this.checkForUpdatesButton);
+      this.aboutFlowLayoutPanel.Controls.Add(this.aboutLabel);
+      this.aboutFlowLayoutPanel.Controls.Add(this.appPageLinkLabel);
+      this.aboutFlowLayoutPanel.Controls.Add(this.viewHelpButton);
+      this.aboutFlowLayoutPanel.Controls.Add(this.checkForUpdatesButton);
       this.aboutFlowLayoutPanel.Dock = DockStyle.Fill;
       this.aboutFlowLayoutPanel.FlowDirection = FlowDirection.TopDown;
       this.aboutFlowLayoutPanel.Location = new Point(15, 30);
@@ -655,8 +655,8 @@ namespace ColorVeil
       this.checkForUpdatesButton.UseVisualStyleBackColor = true;
       this.checkForUpdatesButton.Click += new EventHandler(this.CheckForUpdatesButton_Click);
       this.flowLayoutPanel1.AutoSize = true;
-      this.flowLayoutPanel1.Controls.Add((Control) this.turnVeilOnOffButton);
-      this.flowLayoutPanel1.Controls.Add((Control) this.quitButton);
+      this.flowLayoutPanel1.Controls.Add(this.turnVeilOnOffButton);
+      this.flowLayoutPanel1.Controls.Add(this.quitButton);
       this.flowLayoutPanel1.Dock = DockStyle.Right;
       this.flowLayoutPanel1.FlowDirection = FlowDirection.TopDown;
       this.flowLayoutPanel1.Location = new Point(404, 15);
@@ -686,8 +686,8 @@ namespace ColorVeil
       this.AutoScaleMode = AutoScaleMode.Font;
       this.BackColor = Color.FromArgb(242, 242, 242);
       this.ClientSize = new Size(534, 284);
-      this.Controls.Add((Control) this.settingsTabControl);
-      this.Controls.Add((Control) this.flowLayoutPanel1);
+      this.Controls.Add(this.settingsTabControl);
+      this.Controls.Add(this.flowLayoutPanel1);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.Margin = new Padding(2);
       this.MaximizeBox = false;
