@@ -116,8 +116,8 @@ namespace ColorVeil
         this.displaysComboBox.Items.Clear();
         this.displaysComboBox.Items.Add("Primary display");
         this.displaysComboBox.Items.Add("All displays");
-        foreach (Screen allScreen in Screen.AllScreens)
-          this.displaysComboBox.Items.Add(allScreen.DeviceName);
+        foreach (Screen screen in Screen.AllScreens)
+          this.displaysComboBox.Items.Add(screen.DeviceName);
         // The saved index is applied only while it exists in the rebuilt list: 0 is the primary
         // display, 1 is all displays, and 2 onward are screens in Screen.AllScreens order. A saved
         // index past the end leaves nothing selected.
