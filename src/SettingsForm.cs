@@ -692,7 +692,7 @@ namespace ColorVeil
       this.Margin = new Padding(2);
       this.MaximizeBox = false;
       this.MinimizeBox = false;
-      this.Name = nameof (SettingsForm);
+      this.Name = "SettingsForm";
       this.Padding = new Padding(15);
       this.StartPosition = FormStartPosition.CenterScreen;
       this.Text = "ColorVeil Settings";
