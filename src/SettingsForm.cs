@@ -26,7 +26,7 @@ namespace ColorVeil
     private Label colorLabel;
     private TextBox colorTextBox;
     private Label aboutLabel;
-    private FlowLayoutPanel flowLayoutPanel1;
+    private FlowLayoutPanel mainButtonsFlowLayoutPanel;
     private Button turnVeilOnOffButton;
     private FlowLayoutPanel appearanceFlowLayoutPanel;
     private TabPage generalTabPage;
@@ -321,7 +321,7 @@ namespace ColorVeil
       this.appPageLinkLabel = new LinkLabel();
       this.viewHelpButton = new Button();
       this.checkForUpdatesButton = new Button();
-      this.flowLayoutPanel1 = new FlowLayoutPanel();
+      this.mainButtonsFlowLayoutPanel = new FlowLayoutPanel();
       this.turnVeilOnOffButton = new Button();
       this.label1 = new Label();
       this.settingsTabControl.SuspendLayout();
@@ -338,7 +338,7 @@ namespace ColorVeil
       this.aboutTabPage.SuspendLayout();
       ((ISupportInitialize) this.appIconPictureBox).BeginInit();
       this.aboutFlowLayoutPanel.SuspendLayout();
-      this.flowLayoutPanel1.SuspendLayout();
+      this.mainButtonsFlowLayoutPanel.SuspendLayout();
       this.SuspendLayout();
       this.quitButton.Anchor = AnchorStyles.None;
       this.quitButton.BackColor = Color.Transparent;
@@ -654,16 +654,16 @@ namespace ColorVeil
       this.checkForUpdatesButton.Text = "Check for &Updates";
       this.checkForUpdatesButton.UseVisualStyleBackColor = true;
       this.checkForUpdatesButton.Click += new EventHandler(this.CheckForUpdatesButton_Click);
-      this.flowLayoutPanel1.AutoSize = true;
-      this.flowLayoutPanel1.Controls.Add(this.turnVeilOnOffButton);
-      this.flowLayoutPanel1.Controls.Add(this.quitButton);
-      this.flowLayoutPanel1.Dock = DockStyle.Right;
-      this.flowLayoutPanel1.FlowDirection = FlowDirection.TopDown;
-      this.flowLayoutPanel1.Location = new Point(404, 15);
-      this.flowLayoutPanel1.Name = "flowLayoutPanel1";
-      this.flowLayoutPanel1.Padding = new Padding(15, 0, 0, 0);
-      this.flowLayoutPanel1.Size = new Size(115, 254);
-      this.flowLayoutPanel1.TabIndex = 1;
+      this.mainButtonsFlowLayoutPanel.AutoSize = true;
+      this.mainButtonsFlowLayoutPanel.Controls.Add(this.turnVeilOnOffButton);
+      this.mainButtonsFlowLayoutPanel.Controls.Add(this.quitButton);
+      this.mainButtonsFlowLayoutPanel.Dock = DockStyle.Right;
+      this.mainButtonsFlowLayoutPanel.FlowDirection = FlowDirection.TopDown;
+      this.mainButtonsFlowLayoutPanel.Location = new Point(404, 15);
+      this.mainButtonsFlowLayoutPanel.Name = "mainButtonsFlowLayoutPanel";
+      this.mainButtonsFlowLayoutPanel.Padding = new Padding(15, 0, 0, 0);
+      this.mainButtonsFlowLayoutPanel.Size = new Size(115, 254);
+      this.mainButtonsFlowLayoutPanel.TabIndex = 1;
       this.turnVeilOnOffButton.Anchor = AnchorStyles.None;
       this.turnVeilOnOffButton.BackColor = Color.Transparent;
       this.turnVeilOnOffButton.Location = new Point(17, 0);
@@ -687,7 +687,7 @@ namespace ColorVeil
       this.BackColor = Color.FromArgb(242, 242, 242);
       this.ClientSize = new Size(534, 284);
       this.Controls.Add(this.settingsTabControl);
-      this.Controls.Add(this.flowLayoutPanel1);
+      this.Controls.Add(this.mainButtonsFlowLayoutPanel);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.Margin = new Padding(2);
       this.MaximizeBox = false;
@@ -719,7 +719,7 @@ namespace ColorVeil
       ((ISupportInitialize) this.appIconPictureBox).EndInit();
       this.aboutFlowLayoutPanel.ResumeLayout(false);
       this.aboutFlowLayoutPanel.PerformLayout();
-      this.flowLayoutPanel1.ResumeLayout(false);
+      this.mainButtonsFlowLayoutPanel.ResumeLayout(false);
       this.ResumeLayout(false);
       this.PerformLayout();
     }
